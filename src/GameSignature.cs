@@ -23,6 +23,7 @@ namespace Ixtelin.GameScannerCommon
     /// 0.
     /// </summary>
     [DataContract(Name = "GameSignature", Namespace = "")]
+    [KnownType(typeof(Size))]
     public class GameSignature
     {
         #region Variables
