@@ -241,9 +241,10 @@ namespace Ixtelin.GameScannerCommon
         /// <summary>
         /// Writes obj into a fresh MemoryStream with a DataContractSerializer built for objType and
         /// returns the stream's contents as XML bytes. objType should be the same type later passed
-        /// to DeserializeBytes2Object for these bytes.
+        /// to DeserializeBytes2Object for these bytes. An InvalidOperationException is retried once
+        /// (retryOnBusy); a second one reaches the caller.
         /// </summary>
-        public static byte[] SerializeObject2Bytes(Type objType, object obj)
+        public static byte[] SerializeObject2Bytes(Type objType, object obj, bool retryOnBusy = true)
         {
             try
             {
@@ -262,10 +263,10 @@ namespace Ixtelin.GameScannerCommon
 
                 return result;
             }
-            catch (InvalidOperationException)
+            catch (InvalidOperationException) when (retryOnBusy)
             {
-                // re-try again just in case any program is accessing serialization
-                return Common.SerializeObject2Bytes(objType, obj);
+                // re-try once just in case any program is accessing serialization
+                return Common.SerializeObject2Bytes(objType, obj, false);
             }
         }
 

@@ -65,6 +65,16 @@ namespace Ixtelin.GameScannerCommon.Tests
 
             var list = RoundTrip(new ScannedGameSignatureList { GameSignatureList = new List<GameSignature> { sig } });
             Assert.Equal(new Size(16, 16), list.GameSignatureList[0].GameIcon.Size);
+
+            // A write that fails every time reaches the caller instead of retrying forever.
+            Assert.Throws<InvalidOperationException>(() => Common.SerializeObject2Bytes(typeof(NotReady), new NotReady()));
+        }
+
+        public class NotReady : System.Xml.Serialization.IXmlSerializable
+        {
+            public System.Xml.Schema.XmlSchema GetSchema() { return null; }
+            public void ReadXml(System.Xml.XmlReader reader) { }
+            public void WriteXml(System.Xml.XmlWriter writer) { throw new InvalidOperationException("not ready"); }
         }
 
         [Fact]
